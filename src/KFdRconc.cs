@@ -645,8 +645,8 @@ private void InicializaServer()
 {
     this.Set_Appserver(this.g_valueA, this.g_valueB);
 
-    // The login result is checked against zero, and g_Txterror becomes the COMException message.
-    if (ProgramLogin(g_data_in, out g_data_out, out g_Txterror) != 0)
+    // A refused login (0) throws, with g_Txterror as the COMException message.
+    if (ProgramLogin(g_data_in, out g_data_out, out g_Txterror) == 0)
         throw new COMException(g_Txterror);
 }
 
