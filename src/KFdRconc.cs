@@ -126,9 +126,8 @@ try
 {
     Output = com.AS_GetRecords(ProviderName, Count, out RecsOut, Options, CommandText, ref userToken, ref OwnerData);
 
-    // Params is reset to an empty string, so any values the service wrote back into userToken
-    // never reach the caller.
-    Params = string.Empty;
+    // The values the service wrote back into userToken reach the caller through Params.
+    Params = userToken;
 
     return Output;
 }
@@ -142,7 +141,7 @@ catch (CommunicationException DF)
 
     Output = com.AS_GetRecords(ProviderName, Count, out RecsOut, Options, CommandText, ref userToken, ref OwnerData);
 
-    Params = string.Empty;
+    Params = userToken;
 
     return Output;
 }
@@ -639,7 +638,7 @@ public int EjecutarSQL(object pDataIN, out object pDataOUT, out string pStError)
 
 /// <summary>
 /// Needs Set_Appserver and ProgramLogin to have run before, because it replays their stored
-/// arguments. The new channel replaces com and the old one is not closed here.
+/// arguments. Set_Appserver aborts the old channel before the new one replaces com.
 /// </summary>
 private void InicializaServer()
 {
@@ -658,6 +657,8 @@ public void Set_Appserver(string valueA, string valueB)
 {
     this.g_valueA = valueA;
     this.g_valueB = valueB;
+    if (this.com != null)
+        ((IClientChannel)this.com).Abort();
     this.com = (new ServiceWrapper<ServiceReference.IKFdRconcWCF>(valueA, valueB)).Channel;
 
 }
