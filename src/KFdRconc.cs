@@ -108,26 +108,26 @@ if (Params is System.DBNull)
 {
     Params = string.Empty;
 }
-object[] userToken;
+object[] arrParams;
 // The DBNull check is redundant after the reassignment above, but any non-array value still ends
 // up wrapped in a one-element array.
 if (Params is object[] && !(Params is System.DBNull))
 {
-    userToken = ((object[])Params);
+    arrParams = ((object[])Params);
 }
 else
 {
-    userToken = new object[1];
-    userToken[0] = Params;
+    arrParams = new object[1];
+    arrParams[0] = Params;
 }
 object Output;
 
 try
 {
-    Output = com.AS_GetRecords(ProviderName, Count, out RecsOut, Options, CommandText, ref userToken, ref OwnerData);
+    Output = com.AS_GetRecords(ProviderName, Count, out RecsOut, Options, CommandText, ref arrParams, ref OwnerData);
 
-    // The values the service wrote back into userToken reach the caller through Params.
-    Params = userToken;
+    // The values the service wrote back into arrParams reach the caller through Params.
+    Params = arrParams;
 
     return Output;
 }
@@ -139,9 +139,9 @@ catch (CommunicationException DF)
 {
     InicializaServer();
 
-    Output = com.AS_GetRecords(ProviderName, Count, out RecsOut, Options, CommandText, ref userToken, ref OwnerData);
+    Output = com.AS_GetRecords(ProviderName, Count, out RecsOut, Options, CommandText, ref arrParams, ref OwnerData);
 
-    Params = userToken;
+    Params = arrParams;
 
     return Output;
 }
@@ -157,23 +157,23 @@ catch (Exception ex)
 
 public object AS_DataRequest(string ProviderName, object Data)
 {
-object[] userToken;
+object[] arrDatos;
 // The cast runs outside the try, so a non-array Data raises InvalidCastException without
 // COMException wrapping. DBNull becomes {""}.
 if (!(Data is System.DBNull))
 {
 
-    userToken = (object[])Data;
+    arrDatos = (object[])Data;
 }
 else
 {
-    userToken = new object[1];
-    userToken[0] = "";
+    arrDatos = new object[1];
+    arrDatos[0] = "";
 }
 
 try
 {
-    return com.AS_DataRequest(ProviderName, userToken);
+    return com.AS_DataRequest(ProviderName, arrDatos);
 }
 catch (FaultException df)
 {
@@ -183,7 +183,7 @@ catch (CommunicationException DF)
 {
     InicializaServer();
 
-    return com.AS_DataRequest(ProviderName, userToken);
+    return com.AS_DataRequest(ProviderName, arrDatos);
 }
 catch (TimeoutException tex)
 {
