@@ -36,8 +36,8 @@ namespace KFdRconcBD
         /// Arguments of the last Set_Appserver call, kept so that InicializaServer can rebuild the
         /// channel.
         /// </summary>
-        private string g_valueA;
-        private string g_valueB;
+        private string g_servidor;
+        private string g_puerto;
 
 
         /// <summary>
@@ -642,7 +642,7 @@ public int EjecutarSQL(object pDataIN, out object pDataOUT, out string pStError)
 /// </summary>
 private void InicializaServer()
 {
-    this.Set_Appserver(this.g_valueA, this.g_valueB);
+    this.Set_Appserver(this.g_servidor, this.g_puerto);
 
     // A refused login (0) throws, with g_Txterror as the COMException message.
     if (ProgramLogin(g_data_in, out g_data_out, out g_Txterror) == 0)
@@ -655,8 +655,8 @@ private void InicializaServer()
 /// </summary>
 public void Set_Appserver(string valueA, string valueB)
 {
-    this.g_valueA = valueA;
-    this.g_valueB = valueB;
+    this.g_servidor = valueA;
+    this.g_puerto = valueB;
     if (this.com != null)
         ((IClientChannel)this.com).Abort();
     this.com = (new ServiceWrapper<ServiceReference.IKFdRconcWCF>(valueA, valueB)).Channel;
