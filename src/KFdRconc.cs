@@ -67,22 +67,22 @@ namespace KFdRconcBD
     {
         throw new COMException(df.Message);
     }
-    catch (CommunicationException DF)
+    catch (CommunicationException)
     {
         // Rebuilds the channel, logs in again and retries once. An exception thrown inside this
         // catch is not caught by the sibling catches below, so a second failure reaches the caller
         // unwrapped.
         InicializaServer();
 
-        object output2 = com.AS_ApplyUpdates(ProviderName, Delta, MaxErrors, out ErrorCount, ref OwnerData);
+        output = com.AS_ApplyUpdates(ProviderName, Delta, MaxErrors, out ErrorCount, ref OwnerData);
 
-        if (output2 == null)
+        if (output == null)
         {
             return System.DBNull.Value;
         }
         else
         {
-            return output2;
+            return output;
         }
 
     }
@@ -135,7 +135,7 @@ catch (FaultException df)
 {
     throw new COMException(df.Message);
 }
-catch (CommunicationException DF)
+catch (CommunicationException)
 {
     InicializaServer();
 
@@ -179,7 +179,7 @@ catch (FaultException df)
 {
     throw new COMException(df.Message);
 }
-catch (CommunicationException DF)
+catch (CommunicationException)
 {
     InicializaServer();
 
@@ -209,7 +209,7 @@ catch (FaultException df)
 {
     throw new COMException(df.Message);
 }
-catch (CommunicationException DF)
+catch (CommunicationException)
 {
     InicializaServer();
 
@@ -235,7 +235,7 @@ catch (FaultException df)
 {
     throw new COMException(df.Message);
 }
-catch (CommunicationException DF)
+catch (CommunicationException)
 {
     InicializaServer();
 
@@ -262,7 +262,7 @@ catch (FaultException df)
 {
     throw new COMException(df.Message);
 }
-catch (CommunicationException DF)
+catch (CommunicationException)
 {
     InicializaServer();
 
@@ -293,9 +293,9 @@ catch (FaultException df)
 {
     throw new COMException(df.Message);
 }
-catch (CommunicationException DF)
+catch (CommunicationException cm)
 {
-    throw new COMException(DF.Message);
+    throw new COMException(cm.Message);
 }
 catch (TimeoutException tex)
 {
