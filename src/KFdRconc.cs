@@ -109,11 +109,10 @@ if (Params is System.DBNull)
     Params = string.Empty;
 }
 object[] arrParams;
-// The DBNull check is redundant after the reassignment above, but any non-array value still ends
-// up wrapped in a one-element array.
-if (Params is object[] && !(Params is System.DBNull))
+// Any non-array value ends up wrapped in a one-element array.
+if (Params is object[])
 {
-    arrParams = ((object[])Params);
+    arrParams = (object[])Params;
 }
 else
 {
@@ -345,11 +344,7 @@ public int ProgramLogin(object p_data_in, out object p_data_out, out string p_tx
     }
     catch (CommunicationException e)
     {
-        // Both branches throw the same COMException whatever the channel state.
-        if (((IClientChannel)this.com).State != CommunicationState.Opened)
-            throw new COMException(e.Message);
-        else
-            throw new COMException(e.Message);
+        throw new COMException(e.Message);
     }
     catch (TimeoutException toex)
     {
@@ -542,7 +537,7 @@ public int GenerarRMT(object pDataIN)
     try
     {
         // The element layout is the one in the summary above. This bridge only forwards it.
-        object[] arrDatos = ((object[])(pDataIN));
+        object[] arrDatos = (object[])pDataIN;
         int result = com.GenerarRMT(arrDatos);
         return result;
 
@@ -574,7 +569,7 @@ public void AsignaEmpresa(object pDataIN)
         // Selects the company on the server session. The contract is session-bound, so this
         // applies only to the current channel and is not carried over to a channel rebuilt by
         // InicializaServer.
-        object[] arrDatos = ((object[])(pDataIN));
+        object[] arrDatos = (object[])pDataIN;
         com.AsignaEmpresa(arrDatos);
 
     }
@@ -610,7 +605,7 @@ public int EjecutarSQL(object pDataIN, out object pDataOUT, out string pStError)
     {
         // pStError is filled only on success. When an exception is thrown, the caller gets no out
         // values.
-        object[] arrDatos = ((object[])(pDataIN));
+        object[] arrDatos = (object[])pDataIN;
 
         object[] arrOut;
         int resultado = com.EjecutarSQL( arrDatos, out arrOut, out pStError);
@@ -659,7 +654,7 @@ public void Set_Appserver(string valueA, string valueB)
     this.g_puerto = valueB;
     if (this.com != null)
         ((IClientChannel)this.com).Abort();
-    this.com = (new ServiceWrapper<ServiceReference.IKFdRconcWCF>(valueA, valueB)).Channel;
+    this.com = new ServiceWrapper<ServiceReference.IKFdRconcWCF>(valueA, valueB).Channel;
 
 }
 
@@ -682,7 +677,7 @@ public void Dispose()
         if (((IClientChannel)this.com).State == CommunicationState.Faulted)
             ((IClientChannel)this.com).Abort();
         else
-            ((ICommunicationObject)(IClientChannel)this.com).Close();
+            ((IClientChannel)this.com).Close();
     }
 }
 }
